@@ -39,6 +39,15 @@ public class JobTests
         }
     }
 
+    /// <summary>The buttons at (210, 102) and (210, 57) show second, then first, alone.</summary>
+    void AssertPair(GameObject first, GameObject second)
+    {
+        Click("210 102");
+        Assert.Equal(new[] { false, true }, new[] { first.active, second.active });
+        Click("210 57");
+        Assert.Equal(new[] { true, false }, new[] { first.active, second.active });
+    }
+
     string[] Weapons() => example.character.transform.Cast<Transform>().Select(t => t.name).Where(n => n != "Hips").Order().ToArray();
 
     [Fact]
@@ -79,10 +88,8 @@ public class JobTests
     [Fact]
     public void SceneAndWeather()
     {
-        Click("70 75", "210 102");
-        Assert.Equal(new[] { false, true }, new[] { Body.maleBody.active, Body.femaleBody.active });
-        Click("210 57");
-        Assert.Equal(new[] { true, false }, new[] { Body.maleBody.active, Body.femaleBody.active });
+        Click("70 75");
+        AssertPair(Body.maleBody, Body.femaleBody);
         GameObject[] skies = Fields<GameObject>(Body, "Sky", 4);
         for (int i = 0; i < 4; i++)
         {
@@ -94,10 +101,8 @@ public class JobTests
     [Fact]
     public void Walls()
     {
-        Click("70 150", "210 102");
-        Assert.Equal(new[] { false, true }, new[] { Body.Wall1.active, Body.Wall2.active });
-        Click("210 57");
-        Assert.Equal(new[] { true, false }, new[] { Body.Wall1.active, Body.Wall2.active });
+        Click("70 150");
+        AssertPair(Body.Wall1, Body.Wall2);
         AssertMaterials(Fields<Texture2D>(Body, "WallTexture", 8), Body.Wall1, Body.Wall2);
     }
 

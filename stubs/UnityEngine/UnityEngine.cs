@@ -60,9 +60,7 @@ namespace UnityEngine
         internal Component Clone() => (Component)MemberwiseClone();
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour { }
+    public class MonoBehaviour : Component { }
 
     public class GameObject : Object
     {
