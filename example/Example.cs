@@ -81,8 +81,8 @@ public class Example
         foreach (var (kind, label, position) in GUI.drawn)
             Console.WriteLine($"{kind} \"{label}\" {position}");
         Dictionary<string, string> now = SceneLines();
-        foreach (var (path, sceneLine) in now.Where(pair => !sceneLines.TryGetValue(pair.Key, out string before) || before != pair.Value))
-            Console.WriteLine("changed: " + sceneLine);
+        foreach (var pair in now.Where(pair => !sceneLines.TryGetValue(pair.Key, out string before) || before != pair.Value))
+            Console.WriteLine("changed: " + pair.Value);
         foreach (string path in sceneLines.Keys.Except(now.Keys))
             Console.WriteLine("removed: " + path);
         sceneLines = now;
@@ -167,12 +167,13 @@ public class Example
     static void AddLines(Transform transform, Dictionary<string, string> lines)
     {
         GameObject gameObject = transform.gameObject;
-        string line = Path(transform) + (gameObject.active ? " on" : " off");
+        string path = Path(transform);
+        string line = path + (gameObject.active ? " on" : " off");
         if (gameObject.renderer != null)
             line += " texture " + (gameObject.renderer.materials[0].mainTexture?.name ?? "none");
         if (gameObject.renderer is SkinnedMeshRenderer skinned)
             line += " bones " + string.Join(", ", skinned.bones.Select(bone => bone == null ? "none" : Path(bone)));
-        lines[Path(transform)] = line;
+        lines[path] = line;
         foreach (Transform child in transform)
             AddLines(child, lines);
     }
