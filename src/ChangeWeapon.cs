@@ -207,9 +207,11 @@ public class ChangeWeapon : MonoBehaviour {
     //This runs when a new weapon needs to be added to system
     void AddRhWeapons()
     {
-        // Only active renderers are returned. Each one processed reassigns RhInst, so for a weapon
-        // with several renderers RhInst ends up holding the last object built.
+        // Only active renderers are returned. Every part is built under one new child of this object,
+        // which RhInst then holds, so destroying RhInst removes the whole weapon.
         SkinnedMeshRenderer[] allChildren = RhInst.GetComponentsInChildren<SkinnedMeshRenderer>();
+        RhInst = new GameObject(RhandName);
+        RhInst.transform.parent = transform;
         foreach (SkinnedMeshRenderer child in allChildren)
         {
             ProcessBonedObjectR(child);
@@ -219,6 +221,8 @@ public class ChangeWeapon : MonoBehaviour {
     void AddLhWeapons()
     {
         SkinnedMeshRenderer[] allChildren = LhInst.GetComponentsInChildren<SkinnedMeshRenderer>();
+        LhInst = new GameObject(LhandName);
+        LhInst.transform.parent = transform;
         foreach (SkinnedMeshRenderer child in allChildren)
         {
             ProcessBonedObjectL(child);
@@ -237,6 +241,8 @@ public class ChangeWeapon : MonoBehaviour {
     void AddShieldWeapons()
     {
         SkinnedMeshRenderer[] allChildren = ShieldInst.GetComponentsInChildren<SkinnedMeshRenderer>();
+        ShieldInst = new GameObject(ShieldName);
+        ShieldInst.transform.parent = transform;
         foreach (SkinnedMeshRenderer child in allChildren)
         {
             ProcessBonedObjectShield(child);
@@ -246,12 +252,12 @@ public class ChangeWeapon : MonoBehaviour {
  
     void ProcessBonedObjectR(SkinnedMeshRenderer ThisRenderer)
     {
-        // A new child of this object carries the weapon. The loaded copy only supplies the mesh,
+        // A new child of RhInst carries this part. The loaded copy only supplies the mesh,
         // materials and bone names.
-        RhInst = new GameObject(ThisRenderer.gameObject.name);
-        RhInst.transform.parent = transform;
+        GameObject part = new GameObject(ThisRenderer.gameObject.name);
+        part.transform.parent = RhInst.transform;
  
-        SkinnedMeshRenderer NewRenderer = RhInst.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
+        SkinnedMeshRenderer NewRenderer = part.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
         // Bones are resolved in the source's order because the mesh's bone weights index this
         // array by position. A bone name not found under this transform leaves a null entry.
         Transform[] NewBones = new Transform[ThisRenderer.bones.Length];
@@ -270,10 +276,10 @@ public class ChangeWeapon : MonoBehaviour {
  
     void ProcessBonedObjectL(SkinnedMeshRenderer ThisRenderer)
     {
-        LhInst = new GameObject(ThisRenderer.gameObject.name);
-        LhInst.transform.parent = transform;
+        GameObject part = new GameObject(ThisRenderer.gameObject.name);
+        part.transform.parent = LhInst.transform;
  
-        SkinnedMeshRenderer NewRenderer = LhInst.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
+        SkinnedMeshRenderer NewRenderer = part.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
         Transform[] NewBones = new Transform[ThisRenderer.bones.Length];
  
         for (int i = 0; i < ThisRenderer.bones.Length; i++)
@@ -307,10 +313,10 @@ public class ChangeWeapon : MonoBehaviour {
  
     void ProcessBonedObjectShield(SkinnedMeshRenderer ThisRenderer)
     {
-        ShieldInst = new GameObject(ThisRenderer.gameObject.name);
-        ShieldInst.transform.parent = transform;
+        GameObject part = new GameObject(ThisRenderer.gameObject.name);
+        part.transform.parent = ShieldInst.transform;
  
-        SkinnedMeshRenderer NewRenderer = ShieldInst.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
+        SkinnedMeshRenderer NewRenderer = part.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
         Transform[] NewBones = new Transform[ThisRenderer.bones.Length];
  
         for (int i = 0; i < ThisRenderer.bones.Length; i++)

@@ -48,7 +48,7 @@ public class JobTests
         Assert.Equal(new[] { true, false }, new[] { first.active, second.active });
     }
 
-    string[] Weapons() => example.character.transform.Cast<Transform>().Select(t => t.name).Where(n => n != "Hips").Order().ToArray();
+    string[] Weapons() => example.character.GetComponentsInChildren<SkinnedMeshRenderer>().Select(r => r.name).Order().ToArray();
 
     [Fact]
     public void PageBarDrawsOnlyTheChosenPage()
@@ -166,8 +166,7 @@ public class JobTests
     {
         Click("90 720", "107 52");
         GameObject prefab = (GameObject)Resources.Load("Weapons/RhandWeapon0");
-        SkinnedMeshRenderer built = example.character.transform.Cast<Transform>()
-            .Single(t => t.name == "RhandWeapon0Mesh").GetComponent<SkinnedMeshRenderer>();
+        SkinnedMeshRenderer built = example.character.GetComponentsInChildren<SkinnedMeshRenderer>().Single();
         Assert.Same(prefab.GetComponentsInChildren<SkinnedMeshRenderer>()[0].sharedMesh, built.sharedMesh);
         Assert.Equal(example.bones, built.bones);
     }
@@ -194,12 +193,15 @@ public class JobTests
     [Fact]
     public void EachWeaponSlotHoldsOnePick()
     {
+        // The first weapon of each hand list gets a second skinned part: a later pick removes both parts.
+        foreach (string name in new[] { "RhandWeapon0", "LhandWeapon0", "Shield0" })
+            Example.Prefab(name + "Grip").transform.parent = ((GameObject)Resources.Load("Weapons/" + name)).transform;
         Click("90 720", "107 52", "137 52");
         Assert.Equal(new[] { "RhandWeapon1Mesh" }, Weapons());
         Click("45 142", "107 52");
         Assert.Equal(new[] { "LargeWeapon0Mesh" }, Weapons());
         Click("45 82", "107 52", "45 112", "107 52");
-        Assert.Equal(new[] { "LargeWeapon0Mesh", "LhandWeapon0Mesh", "Shield0Mesh" }, Weapons());
+        Assert.Equal(new[] { "LargeWeapon0Mesh", "LhandWeapon0GripMesh", "LhandWeapon0Mesh", "Shield0GripMesh", "Shield0Mesh" }, Weapons());
         Click("45 82", "137 52", "45 112", "137 52");
         Assert.Equal(new[] { "LargeWeapon0Mesh", "LhandWeapon1Mesh", "Shield1Mesh" }, Weapons());
     }
