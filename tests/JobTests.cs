@@ -168,6 +168,7 @@ public class JobTests
         GameObject prefab = (GameObject)Resources.Load("Weapons/RhandWeapon0");
         SkinnedMeshRenderer built = example.character.GetComponentsInChildren<SkinnedMeshRenderer>().Single();
         Assert.Same(prefab.GetComponentsInChildren<SkinnedMeshRenderer>()[0].sharedMesh, built.sharedMesh);
+        Assert.Same(example.character.transform, built.transform.parent.parent);
         Assert.Equal(example.bones, built.bones);
     }
 
