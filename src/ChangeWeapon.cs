@@ -91,10 +91,7 @@ public class ChangeWeapon : MonoBehaviour {
                     //Makes a button in the box made
                     if (GUI.Button(new Rect(xpos, ypos, 25, 25), i.ToString()))
                     {
-                        if (RhandName == RhandName)
-                        {
-                            Destroy(RhInst);
-                        }
+                        Destroy(RhInst);
                         //this is what will run when the button is clicked
                         RhandName = RhandWeapons[i].name;
                         // A prefab with the same name as the array entry must exist under a
@@ -121,10 +118,7 @@ public class ChangeWeapon : MonoBehaviour {
                     int ypos = (Mathf.Abs((i / 3)) * 30) + 40;
                     if (GUI.Button(new Rect(xpos, ypos, 25, 25), i.ToString()))
                     {
-                        if (LhandName == LhandName)
-                        {
-                            Destroy(LhInst);
-                        }
+                        Destroy(LhInst);
                         LhandName = LhandWeapons[i].name;
                         LhInst = (GameObject)Instantiate(Resources.Load("Weapons/" + LhandName));
                         Destroy(LhInst);
@@ -148,10 +142,7 @@ public class ChangeWeapon : MonoBehaviour {
                     //Makes a button in the box made
                     if (GUI.Button(new Rect(xpos, ypos, 25, 25), i.ToString()))
                     {
-                        if (RhandName == RhandName)
-                        {
-                            Destroy(RhInst);
-                        }
+                        Destroy(RhInst);
                         //this is what will run when the button is clicked
                         RhandName = LargeWeapons[i].name;
                         RhInst = (GameObject)Instantiate(Resources.Load("Weapons/" + RhandName));
@@ -174,10 +165,7 @@ public class ChangeWeapon : MonoBehaviour {
                     //Makes a button in the box made
                     if (GUI.Button(new Rect(xpos, ypos, 25, 25), i.ToString()))
                     {
-                        if (ShieldName == ShieldName)
-                        {
-                            Destroy(ShieldInst);
-                        }
+                        Destroy(ShieldInst);
                         //this is what will run when the button is clicked
                         ShieldName = ShieldWeapons[i].name;
                         ShieldInst = (GameObject)Instantiate(Resources.Load("Weapons/" + ShieldName));
