@@ -100,7 +100,7 @@ public class ChangeBody : MonoBehaviour {
  
         // This draws only on the bottom bar's Body page. The Escape check at the end runs on every
         // page.
-        if ((int)cost.selected == (int)CharacterCost.selections.Body)
+        if (cost.selected == CharacterCost.selections.Body)
         {
             // The box is big behind the buttons, but smaller and squished to custom size
             GUI.skin = mySkin;
