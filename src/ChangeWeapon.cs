@@ -326,7 +326,7 @@ public class ChangeWeapon : MonoBehaviour {
     {
         Transform ReturnObj;
         if (ThisGObj.name == ThisName)
-            return ThisGObj.transform;
+            return ThisGObj;
  
         foreach (Transform child in ThisGObj)
         {
