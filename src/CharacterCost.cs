@@ -1,8 +1,8 @@
 using UnityEngine;
  
 /// <summary>
-/// Holds which bottom-bar page is shown. ChangeBody and ChangeWeapon read selected in every OnGUI
-/// call.
+/// Holds which bottom-bar page is shown. ChangeBody, ChangeArmor and ChangeWeapon read selected in
+/// every OnGUI call.
 /// </summary>
 public class CharacterCost : MonoBehaviour
 {
